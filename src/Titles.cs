@@ -1,0 +1,147 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// Splash screen: fades splash2.jpg and then splash1.jpg, both loaded from fsdata beside the data
+/// folder, then loads scene 1.
+/// </summary>
+[Serializable]
+public class Titles : MonoBehaviour
+{
+	private Texture lg1;
+
+	private Texture lg2;
+
+	private float time;
+
+	private float a1;
+
+	private float a2;
+
+	private bool ok;
+
+	private bool l1 = true;
+
+	private bool l2 = true;
+
+	private WWW www;
+
+	private WWW www2;
+
+	public bool Russian;
+
+	public Texture SplashTexture1;
+
+	public Texture SplashTexture2;
+
+	public string Txt = "Кладбищенский Воин";
+
+	public virtual void Update()
+	{
+	}
+
+	public virtual void Start()
+	{
+		UnityRuntimeServices.Invoke(GetComponent("WinAPI"), "SetTitle", new object[2]
+		   {
+			"Me Alone",
+			Txt
+		   }, typeof(MonoBehaviour));
+		string text = string.Concat("file:///", Application.dataPath, "/../fsdata/", "splash2.jpg");
+		www = new WWW(text);
+		if (www.texture != null)
+		{
+			lg1 = www.texture;
+		}
+		string text2 = string.Concat("file:///", Application.dataPath, "/../fsdata/", "splash1.jpg");
+		www2 = new WWW(text2);
+		if (www2.texture != null)
+		{
+			lg2 = www2.texture;
+		}
+	}
+
+	public virtual void FixedUpdate()
+	{
+		bool flag = true;
+		// The timer starts only after both loads finish. At 0.1 per fixed step, 60 units take 600
+		// steps.
+		if (www.isDone == flag && www2.isDone == flag)
+		{
+			time += 0.1f;
+		}
+	}
+
+	public virtual void OnGUI()
+	{
+		bool flag = true;
+		float num;
+		Color color;
+		float num2;
+		Color color2;
+		if (www.isDone == flag && www2.isDone == flag)
+		{
+			if (!(time <= 0) && !(time >= 30))
+			{
+				if (lg1.width > 8)
+				{
+					// In each 30-unit phase, alpha rises for the first 10, holds for 10, and falls
+					// for the last 10. Alpha changes per OnGUI call, not per unit of time.
+					if (!(time <= 0) && !(time >= 10))
+					{
+						a1 += 0.005f;
+					}
+					if (!(time <= 20) && !(time >= 30))
+					{
+						a1 -= 0.005f;
+					}
+					num = a1;
+					color = GUI.color;
+					color.a = num;
+					GUI.color = color;
+					GUI.DrawTexture(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), lg1, ScaleMode.ScaleToFit, true);
+				}
+				else
+				{
+					// An image 8 px wide or less is treated as missing, so its phase is skipped.
+					time = 31;
+				}
+			}
+			if (!(time <= 30) && !(time >= 60))
+			{
+				if (lg2.width > 8)
+				{
+					if (!(time <= 30) && !(time >= 40))
+					{
+						a2 += 0.005f;
+					}
+					if (!(time <= 50) && !(time >= 60))
+					{
+						a2 -= 0.005f;
+					}
+					num2 = a2;
+					color2 = GUI.color;
+					color2.a = num2;
+					GUI.color = color2;
+					GUI.DrawTexture(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), lg2, ScaleMode.ScaleToFit, true);
+				}
+				else
+				{
+					time = 61;
+				}
+			}
+			if (!(time <= 60))
+			{
+				if (!Russian)
+				{
+					Application.LoadLevel(1);
+				}
+				else
+				{
+					Application.LoadLevel(1);
+				}
+			}
+		}
+	}
+}
