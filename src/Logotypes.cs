@@ -6,7 +6,7 @@ public class Logotypes : UnityEngine.MonoBehaviour
     public UnityEngine.Texture PrimaryLogo;
     public UnityEngine.Texture SecondaryLogo;
     bool hovering;
-    bool draw = true;
+    public bool draw = true;
     public void Update()
     {
         bool active = true;

@@ -42,11 +42,11 @@ public class PlayerController : MonoBehaviour
 
 	private int i;
 
-	private bool Move;
+	public bool Move;
 
 	private bool Jump;
 
-	private bool inv;
+	public bool inv;
 
 	private Rect Wnd = new Rect((float)0, (float)0, (float)0, (float)0);
 
@@ -66,9 +66,9 @@ public class PlayerController : MonoBehaviour
 
 	private bool left;
 
-	private bool pause;
+	public bool pause;
 
-	private bool End;
+	public bool End;
 
 	private bool console;
 
@@ -113,6 +113,7 @@ public class PlayerController : MonoBehaviour
 		{
 			ToggleInventory();
 		}
+		if (Input.GetKeyDown(KeyCode.BackQuote)) console = !console;
 		if (Input.GetMouseButtonDown(0) && !(Time.timeScale <= 0) && !pause)
 		{
 			Screen.lockCursor = true;

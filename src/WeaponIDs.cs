@@ -15,6 +15,7 @@ public class WeaponIDs
 	public GameObject BulletHole;
 	public GameObject BulletEffect;
 	public GameObject BulletBloodEffect;
+	public GameObject BulletBloodHole;
 	public AudioClip HitSound;
 	public AudioClip FireSound;
 	public AudioClip ReloadSound;
