@@ -1,5 +1,4 @@
 using System;
-using UnityEngine;
 
 /// <summary>
 /// One day: its length and the interval between waves in fixed steps, and the zombies of each wave.

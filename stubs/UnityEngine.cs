@@ -125,7 +125,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) => !(a == b);
 		public override bool Equals(object o) => base.Equals(o);
 		public override int GetHashCode() => base.GetHashCode();
-		public override string ToString() => name;
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Instantiate((GameObject)original, position, rotation);
 		public static void Destroy(Object obj) { if (!IsNull(obj)) Engine.destroys.Add((GameObject)obj); }
 	}
@@ -355,14 +354,12 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
-		static QualityLevel level = QualityLevel.Good;
-		public static QualityLevel currentLevel { get => level; set { level = value; Engine.Say($"quality {value}"); } }
+		public static QualityLevel currentLevel { set => Engine.Say($"quality {value}"); }
 	}
 
 	public static class AudioListener
 	{
-		static float level = 1;
-		public static float volume { get => level; set { level = value; Engine.Say($"volume {value}"); } }
+		public static float volume { set => Engine.Say($"volume {value}"); }
 	}
 
 	/// <summary>Reads a file:/// address at once; a missing or unreadable image gives 8×8, as Unity does.</summary>

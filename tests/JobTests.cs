@@ -80,11 +80,12 @@ public class JobTests
 	[Fact]
 	public void ShopSellsAWeaponThatIsThenHeld()
 	{
-		var output = Game(Console, "type give money", "button Enter", "type give money", "button Enter", Console, "key b", "button Shotgun", "button Buy", "wait 1",
+		var output = Game(Console, "type give money", "button Enter", "type give money", "button Enter", Console, "key b", "look 10 0", "button Shotgun", "button Buy", "wait 1",
 			() => Assert.Equal(3, Find<WeaponSystem>("Player").Weapon), "key b", "button Pistol", "button Use", "wait 1");
 		InOrder(output, "Inventory | Available items | Pistol | Buy items | Light medic |", "Shotgun\\nDamage: 200\\nFire interval: 6\\nAccuracy: 40\\nReload time: 15\\nCost: 1200\\nPatrons cost: 90 | Buy",
 			"gui: [CrosCursor] | [HUDHPTexture] | 100% | [HUDHPTexture] | 8/24 | 800$ | Day 1\n");
 		Assert.Equal(2, Find<WeaponSystem>("Player").Weapon);
+		Assert.Equal(Quaternion.identity, Find<Transform>("Player").rotation);
 	}
 
 	[Fact]
@@ -118,10 +119,10 @@ public class JobTests
 	[Fact]
 	public void AKilledZombiePaysOnceAndFallsBackAsACorpse()
 	{
-		var output = Game("wait 740", "click", "wait 2");
+		var output = Game("wait 740", "click", "wait 4", "look 0 -11.6", "click", "wait 2");
 		InOrder(output, "animation Pistol Fire at Unique", "force (0, 0, 1000) at Neck", "sound Dead");
 		Assert.InRange(Find<PlayerController>("Player").Money, 22, 41);
-		Assert.NotNull(GameObject.Find("Dead Zombie"));
+		Assert.Equal("Neck", GameObject.Find("Blood Hole").transform.parent.name);
 	}
 
 	[Fact]
@@ -129,6 +130,6 @@ public class JobTests
 	{
 		var output = Game(Console, "type god", "button Enter", Console, "wait 396", () => Assert.Null(GameObject.Find("Zombie")), "wait 1", () => Assert.NotNull(GameObject.Find("Zombie")),
 			"wait 1700", "look 10 0", () => Assert.Equal(Quaternion.identity, Find<Transform>("Player").rotation), "key return");
-		InOrder(output, "sound StartSound at ZombieSpawner", "| Day 1\n", "sound StartSound at ZombieSpawner", "| Day 2\n", "You Survived!", "level 1 loaded");
+		InOrder(output, "sound StartSound at ZombieSpawner", "| Day 1\n", "sound StartSound at ZombieSpawner", "| Day 2\n", "animation Run", "You Survived!", "level 1 loaded");
 	}
 }
