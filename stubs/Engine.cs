@@ -129,6 +129,12 @@ namespace UnityEngine
 			catch (TargetInvocationException e) { Say($"error in {script.GetType().Name}.{method}: {e.InnerException.Message}"); }
 		}
 
+		/// <summary>Sends a message to every script of one object.</summary>
+		static void Message(GameObject receiver, string method)
+		{
+			if (receiver != null) foreach (var c in receiver.components.ToList()) Send(c, method);
+		}
+
 		static GameObject Copy(GameObject original, Transform parent)
 		{
 			var copy = new GameObject(original.name) { tag = original.tag };
@@ -196,11 +202,11 @@ namespace UnityEngine
 			}
 			if (command == "hover")
 			{
-				if (hovered != null) foreach (var c in hovered.components.ToList()) Send(c, "OnMouseExit");
+				Message(hovered, "OnMouseExit");
 				hovered = GameObject.Find(argument);
-				if (hovered != null) foreach (var c in hovered.components.ToList()) Send(c, "OnMouseEnter");
+				Message(hovered, "OnMouseEnter");
 			}
-			if (Input.GetMouseButtonDown(0) && hovered != null) foreach (var c in hovered.components.ToList()) Send(c, "OnMouseDown");
+			if (Input.GetMouseButtonDown(0)) Message(hovered, "OnMouseDown");
 
 			Time.time += Time.deltaTime;
 			var scripts = objects.SelectMany(o => o.components).ToList();
