@@ -7,6 +7,8 @@ public class Logotypes : UnityEngine.MonoBehaviour
     public UnityEngine.Texture SecondaryLogo;
     bool hovering;
     public bool draw = true;
+    UnityEngine.WWW www;
+    UnityEngine.WWW www2;
     public void Update()
     {
         bool active = true;
@@ -20,15 +22,22 @@ public class Logotypes : UnityEngine.MonoBehaviour
     public void Start()
     {
         string Path = "file:///" + UnityEngine.Application.dataPath + "/../fsdata/" + "logo_na.png";
-        UnityEngine.WWW www = new UnityEngine.WWW(Path);
+        www = new UnityEngine.WWW(Path);
         PrimaryLogo = www.texture;
         string Path2 = "file:///" + UnityEngine.Application.dataPath + "/../fsdata/" + "logo_a.png";
-        UnityEngine.WWW www2 = new UnityEngine.WWW(Path2);
+        www2 = new UnityEngine.WWW(Path2);
         SecondaryLogo = www2.texture;
     }
     public void OnGUI()
     {
         bool active = true;
+        // The logos are read once both loads finish; until then WWW gives an 8x8 placeholder.
+        if (www != null && www.isDone && www2.isDone)
+        {
+            PrimaryLogo = www.texture;
+            SecondaryLogo = www2.texture;
+            www = null;
+        }
         if (PrimaryLogo.width > 8 && SecondaryLogo.width > 8 && draw == active)
         {
             UnityEngine.Event Event = UnityEngine.Event.current;

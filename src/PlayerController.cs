@@ -157,8 +157,11 @@ public class PlayerController : MonoBehaviour
 		}
 		if (Input.GetKeyDown(KeyCode.Space) && CanJump == flag && !Jump)
 		{
-			audio.clip = SoundTypes[soundindex].JumpSound;
-			audio.Play();
+			if (soundindex >= 0)
+			{
+				audio.clip = SoundTypes[soundindex].JumpSound;
+				audio.Play();
+			}
 			// Invoke runs on scaled time, so Fall() waits while time is frozen.
 			Invoke("Fall", 0.05f);
 		}

@@ -65,10 +65,15 @@ public class Titles : MonoBehaviour
 	public virtual void FixedUpdate()
 	{
 		bool flag = true;
-		// The timer starts only after both loads finish. At 0.1 per fixed step, 60 units take 600
-		// steps.
+		// The textures are read and the timer starts only after both loads finish; until then WWW
+		// gives an 8x8 placeholder. At 0.1 per fixed step, 60 units take 600 steps.
 		if (www.isDone == flag && www2.isDone == flag)
 		{
+			if (time == 0)
+			{
+				lg1 = www.texture;
+				lg2 = www2.texture;
+			}
 			time += 0.1f;
 		}
 	}
@@ -87,14 +92,14 @@ public class Titles : MonoBehaviour
 				if (lg1.width > 8)
 				{
 					// In each 30-unit phase, alpha rises for the first 10, holds for 10, and falls
-					// for the last 10. Alpha changes per OnGUI call, not per unit of time.
+					// for the last 10. Alpha follows the time, however often OnGUI is called.
 					if (!(time <= 0) && !(time >= 10))
 					{
-						a1 += 0.005f;
+						a1 = time / 10;
 					}
 					if (!(time <= 20) && !(time >= 30))
 					{
-						a1 -= 0.005f;
+						a1 = (30 - time) / 10;
 					}
 					num = a1;
 					color = GUI.color;
@@ -114,11 +119,11 @@ public class Titles : MonoBehaviour
 				{
 					if (!(time <= 30) && !(time >= 40))
 					{
-						a2 += 0.005f;
+						a2 = (time - 30) / 10;
 					}
 					if (!(time <= 50) && !(time >= 60))
 					{
-						a2 -= 0.005f;
+						a2 = (60 - time) / 10;
 					}
 					num2 = a2;
 					color2 = GUI.color;

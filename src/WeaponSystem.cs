@@ -97,7 +97,7 @@ public class WeaponSystem : MonoBehaviour
 		// When not moving, the run clip is frozen at speed zero rather than stopped.
 		if(GetComponent<PlayerController>().Move == true && fire == 0 && reloading == false)
 		{
-			if(Weapons[Weapon-1].Animations.Run.name != null)
+			if(Weapons[Weapon-1].Animations.Run != null)
 			{
 				Ob.animation[Weapons[Weapon-1].Animations.Run.name].speed = Weapons[Weapon-1].Animations.RunSpeed;
 				Ob.animation.CrossFade(Weapons[Weapon-1].Animations.Run.name);

@@ -106,6 +106,7 @@ public class JobTests
 			"| 30/90 |", "sound UMP-45 FireSound at SpawnPoint", "| 29/90 |", "| 28/90 |", "| 27/90 |");
 		Assert.DoesNotContain("| 9/36 |", output);
 		Assert.NotNull(GameObject.Find("Bullet Hole"));
+		Assert.DoesNotContain("error", Game(() => Find<WeaponSystem>("Player").Weapons[1].Animations.Run = null, "hold w", "wait 2"));
 	}
 
 	[Fact]
