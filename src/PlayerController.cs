@@ -48,7 +48,7 @@ public class PlayerController : MonoBehaviour
 
 	public bool inv;
 
-	private Rect Wnd = new Rect((float)0, (float)0, (float)0, (float)0);
+	private Rect Wnd = new Rect(0, 0, 0, 0);
 
 	private ArrayList ItemList = new ArrayList();
 
@@ -78,7 +78,7 @@ public class PlayerController : MonoBehaviour
 
 	public virtual void Start()
 	{
-		Wnd = new Rect((float)(Screen.width / 2 - 350), (float)50, (float)700, (float)740);
+		Wnd = new Rect(Screen.width / 2 - 350, 50, 700, 740);
 		// Each entry's last argument is the name of the method BroadcastMessage calls when the
 		// item is bought or used.
 		AddItem("Light medic", "150", "Light medic\n+15 HP", "LightMedic");
@@ -98,7 +98,7 @@ public class PlayerController : MonoBehaviour
 		{
 			if (Input.GetKeyDown(KeyCode.Return))
 			{
-				Time.timeScale = (float)1;
+				Time.timeScale = 1;
 				Screen.lockCursor = false;
 				// Time.timeScale is global and survives a scene load, so it is reset to 1 before
 				// the menu loads.
@@ -128,7 +128,7 @@ public class PlayerController : MonoBehaviour
 		}
 		// Ray 4.5 units straight down. The first SoundTypes entry whose TagName equals the hit's
 		// tag wins.
-		if (Physics.Raycast(this.transform.position, new Vector3((float)0, (float)(-1), (float)0), out rayc, 4.5f))
+		if (Physics.Raycast(this.transform.position, new Vector3(0, -1, 0), out rayc, 4.5f))
 		{
 			for (i = 0; i < this.SoundTypes.Length; i++)
 			{
@@ -211,37 +211,37 @@ public class PlayerController : MonoBehaviour
 	{
 		bool flag = true;
 		GUI.skin = Textures.Gui;
-		GUI.DrawTexture(new Rect((float)(Screen.width / 2 - Textures.CrosCursor.width / 2 + 16), (float)(Screen.height / 2 - Textures.CrosCursor.height / 2 + 16), (float)(Textures.CrosCursor.width / 2), (float)(Textures.CrosCursor.height / 2)), Textures.CrosCursor);
-		GUI.DrawTexture(new Rect((float)50, (float)(Screen.height - Textures.HUDHPTexture.height), (float)Textures.HUDHPTexture.width, (float)Textures.HUDHPTexture.height), Textures.HUDHPTexture);
-		GUI.Label(new Rect((float)70, (float)(Screen.height - 180), (float)200, (float)100), RuntimeServices.op_Addition(Health, "%"));
-		GUI.DrawTexture(new Rect((float)(Screen.width - Textures.HUDHPTexture.width - 40), (float)(Screen.height - Textures.HUDHPTexture.height), (float)Textures.HUDHPTexture.width, (float)Textures.HUDHPTexture.height), Textures.HUDHPTexture);
+		GUI.DrawTexture(new Rect(Screen.width / 2 - Textures.CrosCursor.width / 2 + 16, Screen.height / 2 - Textures.CrosCursor.height / 2 + 16, Textures.CrosCursor.width / 2, Textures.CrosCursor.height / 2), Textures.CrosCursor);
+		GUI.DrawTexture(new Rect(50, Screen.height - Textures.HUDHPTexture.height, Textures.HUDHPTexture.width, Textures.HUDHPTexture.height), Textures.HUDHPTexture);
+		GUI.Label(new Rect(70, Screen.height - 180, 200, 100), RuntimeServices.op_Addition(Health, "%"));
+		GUI.DrawTexture(new Rect(Screen.width - Textures.HUDHPTexture.width - 40, Screen.height - Textures.HUDHPTexture.height, Textures.HUDHPTexture.width, Textures.HUDHPTexture.height), Textures.HUDHPTexture);
 		// Ammo text is "clip size/clips", read late-bound from WeaponSystem.
-		GUI.Label(new Rect((float)(Screen.width - Textures.HUDHPTexture.width - 10), (float)(Screen.height - 180), (float)200, (float)100), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.Invoke(GetComponent("WeaponSystem"), "GetClipSize", new object[0]), "/"), RuntimeServices.Invoke(GetComponent("WeaponSystem"), "GetClips", new object[0])));
+		GUI.Label(new Rect(Screen.width - Textures.HUDHPTexture.width - 10, Screen.height - 180, 200, 100), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.Invoke(GetComponent("WeaponSystem"), "GetClipSize", new object[0]), "/"), RuntimeServices.Invoke(GetComponent("WeaponSystem"), "GetClips", new object[0])));
 		if (inv)
 		{
 			GUI.Window(0, Wnd, windowId => Inventory(), "Inventory");
 		}
-		GUI.Label(new Rect((float)0, (float)(Screen.height - 60), (float)Screen.width, (float)50), RuntimeServices.op_Addition(Money, "$"));
+		GUI.Label(new Rect(0, Screen.height - 60, Screen.width, 50), RuntimeServices.op_Addition(Money, "$"));
 		if (pause == flag)
 		{
 			GUI.skin = Textures.GuiPause;
-			GUI.DrawTexture(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), Textures.BlackColor);
+			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), Textures.BlackColor);
 			if (!End)
 			{
-				GUI.Label(new Rect((float)(Screen.width / 2 - 270), (float)(Screen.height / 2 - 110), (float)512, (float)64), "Pause");
+				GUI.Label(new Rect(Screen.width / 2 - 270, Screen.height / 2 - 110, 512, 64), "Pause");
 			}
 			else
 			{
-				GUI.Label(new Rect((float)(Screen.width / 2 - 270), (float)(Screen.height / 2 - 110), (float)512, (float)64), "You Survived!");
+				GUI.Label(new Rect(Screen.width / 2 - 270, Screen.height / 2 - 110, 512, 64), "You Survived!");
 			}
 			GUI.skin = Textures.GuiPause2;
-			GUI.Label(new Rect((float)(Screen.width / 2 - 360), (float)(Screen.height / 2 - 110 + 70), (float)700, (float)128), "Press 'Enter' to return to main menu");
+			GUI.Label(new Rect(Screen.width / 2 - 360, Screen.height / 2 - 110 + 70, 700, 128), "Press 'Enter' to return to main menu");
 		}
 		if (console == flag)
 		{
-			GUI.TextArea(new Rect((float)0, (float)(Screen.height - 140), (float)Screen.width, (float)120), cons2);
-			cons = GUI.TextField(new Rect((float)0, (float)(Screen.height - 20), (float)(Screen.width - 70), (float)20), cons);
-			if (GUI.Button(new Rect((float)(Screen.width - 65), (float)(Screen.height - 20), (float)65, (float)20), "Enter"))
+			GUI.TextArea(new Rect(0, Screen.height - 140, Screen.width, 120), cons2);
+			cons = GUI.TextField(new Rect(0, Screen.height - 20, Screen.width - 70, 20), cons);
+			if (GUI.Button(new Rect(Screen.width - 65, Screen.height - 20, 65, 20), "Enter"))
 			{
 				// Commands must match exactly, including case. Enter always clears the input.
 				if (cons == "god")
@@ -308,25 +308,25 @@ public class PlayerController : MonoBehaviour
 	/// </summary>
 	public virtual void Inventory()
 	{
-		GUI.BeginGroup(new Rect((float)20, (float)220, (float)680, (float)500));
-		GUI.Box(new Rect((float)0, (float)0, (float)320, (float)500), "Available items");
+		GUI.BeginGroup(new Rect(20, 220, 680, 500));
+		GUI.Box(new Rect(0, 0, 320, 500), "Available items");
 		if (Items.Count > 0)
 		{
 			for (int i = 0; i < Items.Count; i++)
 			{
-				if (GUI.Button(new Rect((float)5, (float)(30 + i * 25), (float)310, (float)20), (string)Items[i]))
+				if (GUI.Button(new Rect(5, 30 + i * 25, 310, 20), (string)Items[i]))
 				{
 					left = true;
 					CurrentItem = (string)Items[i];
 				}
 			}
 		}
-		GUI.Box(new Rect((float)340, (float)0, (float)320, (float)500), "Buy items");
+		GUI.Box(new Rect(340, 0, 320, 500), "Buy items");
 		if (ItemList.Count > 0)
 		{
 			for (int k = 0; k < ItemList.Count; k++)
 			{
-				if (GUI.Button(new Rect((float)345, (float)(30 + k * 25), (float)310, (float)20), (string)ItemList[k]))
+				if (GUI.Button(new Rect(345, 30 + k * 25, 310, 20), (string)ItemList[k]))
 				{
 					left = false;
 					CurrentItem = (string)ItemList[k];
@@ -334,8 +334,8 @@ public class PlayerController : MonoBehaviour
 			}
 		}
 		GUI.EndGroup();
-		GUI.BeginGroup(new Rect((float)20, (float)30, (float)680, (float)250));
-		GUI.Box(new Rect((float)0, (float)0, (float)660, (float)170), "Item info");
+		GUI.BeginGroup(new Rect(20, 30, 680, 250));
+		GUI.Box(new Rect(0, 0, 660, 170), "Item info");
 		if (CurrentItem != null)
 		{
 			GUI.skin = Textures.InfoSkin;
@@ -363,7 +363,7 @@ public class PlayerController : MonoBehaviour
 			if (!left && (string)EnList[index] != "0" && CurrentItem != "Pistol")
 			{
 				// Money is checked after the click, so a click without enough money does nothing.
-				if (GUI.Button(new Rect((float)590, (float)140, (float)60, (float)20), "Buy") && Money >= cost)
+				if (GUI.Button(new Rect(590, 140, 60, 20), "Buy") && Money >= cost)
 				{
 					Money -= cost;
 					AddInventory(CurrentItem);
@@ -381,7 +381,7 @@ public class PlayerController : MonoBehaviour
 			}
 			else
 			{
-				if (GUI.Button(new Rect((float)590, (float)140, (float)60, (float)20), "Use"))
+				if (GUI.Button(new Rect(590, 140, 60, 20), "Use"))
 				{
 					BroadcastMessage((string)FunctionList[index]);
 					if (CurrentItem == "Light medic" || CurrentItem == "Average medic" || CurrentItem == "Large medic")
@@ -391,7 +391,7 @@ public class PlayerController : MonoBehaviour
 						CurrentItem = null;
 					}
 				}
-				if (CurrentItem != "Light medic" && CurrentItem != "Average medic" && CurrentItem != "Large medic" && GUI.Button(new Rect((float)470, (float)140, (float)110, (float)20), "Buy patrons"))
+				if (CurrentItem != "Light medic" && CurrentItem != "Average medic" && CurrentItem != "Large medic" && GUI.Button(new Rect(470, 140, 110, 20), "Buy patrons"))
 				{
 					r = patronsCost;
 					if (!(Money < r))
@@ -463,7 +463,7 @@ public class PlayerController : MonoBehaviour
 		{
 			// Opening the inventory freezes time and mouse look. Closing it restores sensitivity
 			// to a fixed 5.
-			Time.timeScale = (float)0;
+			Time.timeScale = 0;
 			Screen.lockCursor = false;
 			RuntimeServices.SetProperty(GetComponent("MouseLook"), "sensitivityX", 0);
 			RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "sensitivityY", 0);
@@ -471,7 +471,7 @@ public class PlayerController : MonoBehaviour
 		else
 		{
 			Screen.lockCursor = true;
-			Time.timeScale = (float)1;
+			Time.timeScale = 1;
 			RuntimeServices.SetProperty(GetComponent("MouseLook"), "sensitivityX", 5);
 			RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "sensitivityY", 5);
 		}
@@ -488,13 +488,13 @@ public class PlayerController : MonoBehaviour
 			pause = !pause;
 			if (pause == flag)
 			{
-				Time.timeScale = (float)0;
+				Time.timeScale = 0;
 				RuntimeServices.SetProperty(GetComponent("MouseLook"), "sensitivityX", 0);
 				RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "sensitivityY", 0);
 			}
 			else
 			{
-				Time.timeScale = (float)1;
+				Time.timeScale = 1;
 				RuntimeServices.SetProperty(GetComponent("MouseLook"), "sensitivityX", 5);
 				RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "sensitivityY", 5);
 			}

@@ -105,7 +105,7 @@ public class Titles : MonoBehaviour
 					color = GUI.color;
 					color.a = num;
 					GUI.color = color;
-					GUI.DrawTexture(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), lg1, ScaleMode.ScaleToFit, true);
+					GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), lg1, ScaleMode.ScaleToFit, true);
 				}
 				else
 				{
@@ -129,7 +129,7 @@ public class Titles : MonoBehaviour
 					color2 = GUI.color;
 					color2.a = num2;
 					GUI.color = color2;
-					GUI.DrawTexture(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), lg2, ScaleMode.ScaleToFit, true);
+					GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), lg2, ScaleMode.ScaleToFit, true);
 				}
 				else
 				{

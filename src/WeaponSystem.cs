@@ -129,7 +129,7 @@ public class WeaponSystem : MonoBehaviour
 			// Each pellet gets its own flash, spread and ray, but the whole volley uses one round.
 			for (int i = 0; i < Weapons[Weapon-1].Bullets; i++)
 			{
-				GameObject MuzzleClone = (GameObject)Instantiate(Weapons[Weapon-1].MuzzleFlash, Weapons[Weapon-1].MuzzleSocket.position, Weapons[Weapon-1].MuzzleSocket.rotation) as GameObject;
+				GameObject MuzzleClone = (GameObject)Instantiate(Weapons[Weapon-1].MuzzleFlash, Weapons[Weapon-1].MuzzleSocket.position, Weapons[Weapon-1].MuzzleSocket.rotation);
 				MuzzleClone.transform.parent = SpawnPoint.transform;
 
 				float ranx;

@@ -50,7 +50,7 @@ public class ZombieController : MonoBehaviour {
 
         // Speed is read here in Start, after the spawner has set it, so zombies with speed 9 or
         // more get one of the two run clips.
-        if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", UnityRuntimeServices.GetProperty((object)this.GetComponent("AIFollow"), "speed"), 9))) {
+        if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", UnityRuntimeServices.GetProperty(this.GetComponent("AIFollow"), "speed"), 9))) {
             int rd2 = UnityEngine.Random.Range(0, 2);
             if (rd2 >= 0 && rd2 < 1) {
                 this.wlk = this.Animations.Run;
@@ -62,9 +62,9 @@ public class ZombieController : MonoBehaviour {
             this.wlk = this.Animations.Walk;
         }
 
-        ((Component)this).animation[this.Animations.Walk.name].speed = 2f;
-        ((Component)this).animation[this.Animations.Run.name].speed = 1f;
-        ((Component)this).animation[this.Animations.RunSecond.name].speed = 1f;
+        animation[this.Animations.Walk.name].speed = 2f;
+        animation[this.Animations.Run.name].speed = 1f;
+        animation[this.Animations.RunSecond.name].speed = 1f;
     }
 
     /// <summary>
@@ -72,8 +72,8 @@ public class ZombieController : MonoBehaviour {
     /// Player.
     /// </summary>
     public virtual void Awake() {
-        if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty((object)this.GetComponent("AIFollow"), "target"), null)) {
-            RuntimeServices.SetProperty((object)this.GetComponent("AIFollow"), "target", GameObject.Find("Player").transform);
+        if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(this.GetComponent("AIFollow"), "target"), null)) {
+            RuntimeServices.SetProperty(this.GetComponent("AIFollow"), "target", GameObject.Find("Player").transform);
         }
     }
 
@@ -81,14 +81,14 @@ public class ZombieController : MonoBehaviour {
         bool a = true;
         // Alive turns false inside this block, so the reward and the corpse happen only once.
         if (!(this.Health > 0) && this.Alive == a) {
-            ((Component)this).animation.CrossFade(this.Animations.Death.name);
+            animation.CrossFade(this.Animations.Death.name);
             this.Alive = false;
-            ((Component)this).audio.Stop();
+            audio.Stop();
             // Damage / 5 is integer division. Example: Damage 12, Level 2, random 7 pays 20 + 2 +
             // 20 + 7 = 49.
-            RuntimeServices.SetProperty((object)this.Player.GetComponent("PlayerController"), "Money", RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty((object)this.Player.GetComponent("PlayerController"), "Money"), RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", 20 + Mathf.Round((float)(this.Damage / 5 * 100)) / 100, RuntimeServices.InvokeBinaryOperator("op_Multiply", UnityRuntimeServices.GetProperty((object)GameObject.Find("ZombieSpawner").GetComponent("ZombieSpawnController"), "Level"), 10)), Mathf.Round((float)(UnityEngine.Random.Range(0, 20) * 100)) / 100)));
-			UnityEngine.Object.Instantiate(this.DeadZombie, ((Component)this).transform.position, ((Component)this).transform.rotation);
-			UnityEngine.Object.Destroy((UnityEngine.Object)((Component)this).gameObject);
+            RuntimeServices.SetProperty(this.Player.GetComponent("PlayerController"), "Money", RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(this.Player.GetComponent("PlayerController"), "Money"), RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", 20 + Mathf.Round(this.Damage / 5 * 100) / 100, RuntimeServices.InvokeBinaryOperator("op_Multiply", UnityRuntimeServices.GetProperty(GameObject.Find("ZombieSpawner").GetComponent("ZombieSpawnController"), "Level"), 10)), Mathf.Round(UnityEngine.Random.Range(0, 20) * 100) / 100)));
+			UnityEngine.Object.Instantiate(this.DeadZombie, transform.position, transform.rotation);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 
@@ -117,8 +117,8 @@ public class ZombieController : MonoBehaviour {
 			if (rd >= 5 && rd < 6) {
 				this.au = this.MoansClips.Moan6;
 			}
-			((Component)this).audio.clip = this.au;
-			((Component)this).audio.Play();
+			audio.clip = this.au;
+			audio.Play();
 			this.mn = 0;
 		} else {
 			this.mn += UnityEngine.Random.Range(0.1f, 1f);
@@ -131,11 +131,11 @@ public class ZombieController : MonoBehaviour {
 				this.tik = 0;
 			}
 			// The 6 unit range is fixed and separate from MinDistance.
-			if (this.Player != null && Vector3.Distance(this.Player.transform.position, ((Component)this).transform.position) <= 6 && this.tik >= 60) {
+			if (this.Player != null && Vector3.Distance(this.Player.transform.position, transform.position) <= 6 && this.tik >= 60) {
 				this.Player.BroadcastMessage("ApplyDamage", this.Damage);
 				this.tik = 0;
 			}
-			if (!RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty((object)this.GetComponent("AIFollow"), "path"), null)) {
+			if (!RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(this.GetComponent("AIFollow"), "path"), null)) {
 				this.moving = true;
 				this.play = true;
 			} else {
@@ -145,10 +145,10 @@ public class ZombieController : MonoBehaviour {
 			float ds;
 			ds = new float();
 			if (this.Player != null) {
-				ds = Vector3.Distance(((Component)this).transform.position, this.Player.transform.position);
+				ds = Vector3.Distance(transform.position, this.Player.transform.position);
 			}
-			if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty((object)this.GetComponent("AIFollow"), "path"), null)) {
-				((Component)this).animation.CrossFade(this.Animations.Idle.name);
+			if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(this.GetComponent("AIFollow"), "path"), null)) {
+				animation.CrossFade(this.Animations.Idle.name);
 			}
 
 			// Runs after the path check so that moving ends false and the walk crossfade below
@@ -163,13 +163,13 @@ public class ZombieController : MonoBehaviour {
 		// play is set true earlier in every living step, so the walk crossfade is reissued each
 		// step while moving.
 		if (this.moving == true && this.play == true) {
-			((Component)this).animation.CrossFade(this.wlk.name);
+			animation.CrossFade(this.wlk.name);
 			this.play = false;
 		}
     }
 
     public virtual void Attack() {
-        ((Component)this).animation.CrossFade(this.att.name);
+        animation.CrossFade(this.att.name);
         this.tik += 1;
     }
 }

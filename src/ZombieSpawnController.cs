@@ -37,8 +37,8 @@ public class ZombieSpawnController : MonoBehaviour
 
 	public virtual void Start()
 	{
-		((Component)this).audio.clip = StartSound;
-		((Component)this).audio.Play();
+		audio.clip = StartSound;
+		audio.Play();
 		GameObject.Find("AudioSource").audio.clip = AmbSound;
 		GameObject.Find("AudioSource").audio.Play();
 	}
@@ -52,17 +52,17 @@ public class ZombieSpawnController : MonoBehaviour
 			if (Level != checked(Levels.Length - 1))
 			{
 				Level = checked(Level + 1);
-				((Component)this).audio.clip = StartSound;
-				((Component)this).audio.Play();
+				audio.clip = StartSound;
+				audio.Play();
 			}
 			time = 0;
 			if (Level >= MaxLevels)
 			{
 				// A zero timeScale stops FixedUpdate, so the end is applied once.
 				Time.timeScale = 0f;
-				RuntimeServices.SetProperty((object)GameObject.Find("Player").GetComponent("MouseLook"), "sensitivityX", 0);
-				RuntimeServices.SetProperty((object)((Component)Camera.main).GetComponent("MouseLook"), "sensitivityY", 0);
-				RuntimeServices.SetProperty((object)GameObject.Find("Player").GetComponent("PlayerController"), "End", true);
+				RuntimeServices.SetProperty(GameObject.Find("Player").GetComponent("MouseLook"), "sensitivityX", 0);
+				RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "sensitivityY", 0);
+				RuntimeServices.SetProperty(GameObject.Find("Player").GetComponent("PlayerController"), "End", true);
 			}
 		}
 		else
@@ -95,10 +95,10 @@ public class ZombieSpawnController : MonoBehaviour
 			for (i = 0; i < Levels[Level].Zombies.Length; i = checked(i + 1))
 			{
 				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Levels[Level].Zombies[i].Type, Levels[Level].Zombies[i].SpawnPoint.position, Levels[Level].Zombies[i].SpawnPoint.rotation);
-				RuntimeServices.SetProperty((object)gameObject.GetComponent("ZombieController"), "Health", Levels[Level].Zombies[i].HP);
-				RuntimeServices.SetProperty((object)gameObject.GetComponent("ZombieController"), "Damage", Levels[Level].Zombies[i].Damage);
+				RuntimeServices.SetProperty(gameObject.GetComponent("ZombieController"), "Health", Levels[Level].Zombies[i].HP);
+				RuntimeServices.SetProperty(gameObject.GetComponent("ZombieController"), "Damage", Levels[Level].Zombies[i].Damage);
 				// Set before the zombie's Start runs, which reads speed to choose walk or run.
-				RuntimeServices.SetProperty((object)gameObject.GetComponent("AIFollow"), "speed", Levels[Level].Zombies[i].Speed);
+				RuntimeServices.SetProperty(gameObject.GetComponent("AIFollow"), "speed", Levels[Level].Zombies[i].Speed);
 			}
 		}
 	}
@@ -111,7 +111,7 @@ public class ZombieSpawnController : MonoBehaviour
 		{
 			GUI.skin = Gui;
 			int num = checked(Level + 1);
-			GUI.Label(new Rect((float)checked(Screen.width / 2 - 150), 200f, 300f, 200f), "Day " + num);
+			GUI.Label(new Rect(Screen.width / 2 - 150, 200f, 300f, 200f), "Day " + num);
 		}
 	}
 }
