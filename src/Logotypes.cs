@@ -11,9 +11,8 @@ public class Logotypes : UnityEngine.MonoBehaviour
     UnityEngine.WWW www2;
     public void Update()
     {
-        bool active = true;
         // hovering comes from the last OnGUI pass, so a release counts only over the logo.
-        if (UnityEngine.Input.GetMouseButtonUp(0) && hovering == active && draw == active)
+        if (UnityEngine.Input.GetMouseButtonUp(0) && hovering && draw)
         {
             string Path = "file:///" + UnityEngine.Application.dataPath + "/../" + "website.url";
             UnityEngine.Application.OpenURL(Path);
@@ -30,7 +29,6 @@ public class Logotypes : UnityEngine.MonoBehaviour
     }
     public void OnGUI()
     {
-        bool active = true;
         // The logos are read once both loads finish; until then WWW gives an 8x8 placeholder.
         if (www != null && www.isDone && www2.isDone)
         {
@@ -38,7 +36,7 @@ public class Logotypes : UnityEngine.MonoBehaviour
             SecondaryLogo = www2.texture;
             www = null;
         }
-        if (PrimaryLogo.width > 8 && SecondaryLogo.width > 8 && draw == active)
+        if (PrimaryLogo.width > 8 && SecondaryLogo.width > 8 && draw)
         {
             UnityEngine.Event Event = UnityEngine.Event.current;
             UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(50, UnityEngine.Screen.height - 50 - PrimaryLogo.height, PrimaryLogo.width, PrimaryLogo.height), PrimaryLogo);
@@ -51,6 +49,6 @@ public class Logotypes : UnityEngine.MonoBehaviour
             }
             else hovering = false;
         }
-        if(draw == active)UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 200, UnityEngine.Screen.height - 50, 400, 100), "Copyright © 2011 Example Publisher, Inc., Sample Developer");
+        if(draw)UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 200, UnityEngine.Screen.height - 50, 400, 100), "Copyright © 2011 Example Publisher, Inc., Sample Developer");
     }
 }

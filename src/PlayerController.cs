@@ -93,8 +93,7 @@ public class PlayerController : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (pause == flag)
+		if (pause)
 		{
 			if (Input.GetKeyDown(KeyCode.Return))
 			{
@@ -137,13 +136,13 @@ public class PlayerController : MonoBehaviour
 					soundindex = i;
 					// Jump becomes true only via Fall(), 0.05 s after the jump key. The landing
 					// sound plays on the first later frame where the ray hits tagged ground.
-					if (Jump == flag)
+					if (Jump)
 					{
 						Camera.main.audio.clip = SoundTypes[soundindex].FallSound;
 						Camera.main.audio.Play();
 						Jump = false;
 					}
-					if (Move == flag)
+					if (Move)
 					{
 						Step = true;
 					}
@@ -155,7 +154,7 @@ public class PlayerController : MonoBehaviour
 		{
 			Step = false;
 		}
-		if (Input.GetKeyDown(KeyCode.Space) && CanJump == flag && !Jump)
+		if (Input.GetKeyDown(KeyCode.Space) && CanJump && !Jump)
 		{
 			if (soundindex >= 0)
 			{
@@ -168,10 +167,10 @@ public class PlayerController : MonoBehaviour
 		if (Health <= 0)
 		{
 			// The dead camera takes the player's pose before this object is destroyed.
-			GameObject deadCamera = (GameObject)Instantiate(this.DeadCamera, this.transform.position, this.transform.rotation);
+			Instantiate(this.DeadCamera, this.transform.position, this.transform.rotation);
 			UnityEngine.Object.Destroy(this.gameObject);
 		}
-		if (End == flag)
+		if (End)
 		{
 			// After the round ends, pause is forced on every frame, and TogglePause ignores
 			// Escape.
@@ -186,8 +185,7 @@ public class PlayerController : MonoBehaviour
 	/// </summary>
 	public virtual void FixedUpdate()
 	{
-		bool flag = true;
-		if (Step == flag && Move == flag)
+		if (Step && Move)
 		{
 			interval += 0.1f;
 			if (!(interval < StepLength) && !(interval > StepLength + 0.1f))
@@ -209,7 +207,6 @@ public class PlayerController : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool flag = true;
 		GUI.skin = Textures.Gui;
 		GUI.DrawTexture(new Rect(Screen.width / 2 - Textures.CrosCursor.width / 2 + 16, Screen.height / 2 - Textures.CrosCursor.height / 2 + 16, Textures.CrosCursor.width / 2, Textures.CrosCursor.height / 2), Textures.CrosCursor);
 		GUI.DrawTexture(new Rect(50, Screen.height - Textures.HUDHPTexture.height, Textures.HUDHPTexture.width, Textures.HUDHPTexture.height), Textures.HUDHPTexture);
@@ -222,7 +219,7 @@ public class PlayerController : MonoBehaviour
 			GUI.Window(0, Wnd, windowId => Inventory(), "Inventory");
 		}
 		GUI.Label(new Rect(0, Screen.height - 60, Screen.width, 50), RuntimeServices.op_Addition(Money, "$"));
-		if (pause == flag)
+		if (pause)
 		{
 			GUI.skin = Textures.GuiPause;
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), Textures.BlackColor);
@@ -237,7 +234,7 @@ public class PlayerController : MonoBehaviour
 			GUI.skin = Textures.GuiPause2;
 			GUI.Label(new Rect(Screen.width / 2 - 360, Screen.height / 2 - 110 + 70, 700, 128), "Press 'Enter' to return to main menu");
 		}
-		if (console == flag)
+		if (console)
 		{
 			GUI.TextArea(new Rect(0, Screen.height - 140, Screen.width, 120), cons2);
 			cons = GUI.TextField(new Rect(0, Screen.height - 20, Screen.width - 70, 20), cons);
@@ -247,7 +244,7 @@ public class PlayerController : MonoBehaviour
 				if (cons == "god")
 				{
 					GodMode = !GodMode;
-					if (GodMode == flag)
+					if (GodMode)
 					{
 						cons2 = RuntimeServices.op_Addition(cons2, "\nGod mode enabled");
 					}
@@ -356,9 +353,6 @@ public class PlayerController : MonoBehaviour
 				GUILayout.Label(info + "\nPatrons cost: " + patronsCost.ToString());
 			}
 
-			float r;
-			Component component;
-			object weaponIndex;
 			// EnList "0" marks an owned weapon. Medkits stay "1", so they can be bought again.
 			if (!left && (string)EnList[index] != "0" && CurrentItem != "Pistol")
 			{
@@ -393,16 +387,15 @@ public class PlayerController : MonoBehaviour
 				}
 				if (CurrentItem != "Light medic" && CurrentItem != "Average medic" && CurrentItem != "Large medic" && GUI.Button(new Rect(470, 140, 110, 20), "Buy patrons"))
 				{
-					r = patronsCost;
-					if (!(Money < r))
+					if (Money >= patronsCost)
 					{
-						component = GetComponent("WeaponSystem");
-						weaponIndex = UnityRuntimeServices.Invoke(component, "FindByName", new object[] { ItemList[index] }, typeof(MonoBehaviour));
+						Component component = GetComponent("WeaponSystem");
+						object weaponIndex = UnityRuntimeServices.Invoke(component, "FindByName", new object[] { ItemList[index] }, typeof(MonoBehaviour));
 						object weapon = RuntimeServices.GetSlice(component, "Weapons", new object[] { weaponIndex });
 						// One purchase adds MaxClipSize rounds to the weapon's Clips. The weapon
 						// is found by its shop name.
 						RuntimeServices.SetProperty(weapon, "Clips", RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(weapon, "Clips"), UnityRuntimeServices.GetProperty(weapon, "MaxClipSize")));
-						Money -= r;
+						Money -= patronsCost;
 					}
 				}
 			}
@@ -457,9 +450,8 @@ public class PlayerController : MonoBehaviour
 
 	public virtual void ToggleInventory()
 	{
-		bool flag = true;
 		inv = !inv;
-		if (inv == flag)
+		if (inv)
 		{
 			// Opening the inventory freezes time and mouse look. Closing it restores sensitivity
 			// to a fixed 5.
@@ -479,14 +471,13 @@ public class PlayerController : MonoBehaviour
 
 	public virtual void TogglePause()
 	{
-		bool flag = true;
 		// Has no effect after the round ends or while the inventory is open. The console closes
 		// either way.
 		if (!End && !inv)
 		{
 			Screen.lockCursor = !Screen.lockCursor;
 			pause = !pause;
-			if (pause == flag)
+			if (pause)
 			{
 				Time.timeScale = 0;
 				RuntimeServices.SetProperty(GetComponent("MouseLook"), "sensitivityX", 0);

@@ -48,14 +48,12 @@ public class Titles : MonoBehaviour
 			"Me Alone",
 			Txt
 		   }, typeof(MonoBehaviour));
-		string text = string.Concat("file:///", Application.dataPath, "/../fsdata/", "splash2.jpg");
-		www = new WWW(text);
+		www = new WWW("file:///" + Application.dataPath + "/../fsdata/" + "splash2.jpg");
 		if (www.texture != null)
 		{
 			lg1 = www.texture;
 		}
-		string text2 = string.Concat("file:///", Application.dataPath, "/../fsdata/", "splash1.jpg");
-		www2 = new WWW(text2);
+		www2 = new WWW("file:///" + Application.dataPath + "/../fsdata/" + "splash1.jpg");
 		if (www2.texture != null)
 		{
 			lg2 = www2.texture;
@@ -64,10 +62,9 @@ public class Titles : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		bool flag = true;
 		// The textures are read and the timer starts only after both loads finish; until then WWW
 		// gives an 8x8 placeholder. At 0.1 per fixed step, 60 units take 600 steps.
-		if (www.isDone == flag && www2.isDone == flag)
+		if (www.isDone && www2.isDone)
 		{
 			if (time == 0)
 			{
@@ -80,12 +77,7 @@ public class Titles : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool flag = true;
-		float num;
-		Color color;
-		float num2;
-		Color color2;
-		if (www.isDone == flag && www2.isDone == flag)
+		if (www.isDone && www2.isDone)
 		{
 			if (!(time <= 0) && !(time >= 30))
 			{
@@ -101,9 +93,8 @@ public class Titles : MonoBehaviour
 					{
 						a1 = (30 - time) / 10;
 					}
-					num = a1;
-					color = GUI.color;
-					color.a = num;
+					Color color = GUI.color;
+					color.a = a1;
 					GUI.color = color;
 					GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), lg1, ScaleMode.ScaleToFit, true);
 				}
@@ -125,9 +116,8 @@ public class Titles : MonoBehaviour
 					{
 						a2 = (60 - time) / 10;
 					}
-					num2 = a2;
-					color2 = GUI.color;
-					color2.a = num2;
+					Color color2 = GUI.color;
+					color2.a = a2;
 					GUI.color = color2;
 					GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), lg2, ScaleMode.ScaleToFit, true);
 				}

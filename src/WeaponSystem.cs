@@ -37,8 +37,6 @@ public class WeaponSystem : MonoBehaviour
 
 	public void Update()
 	{
-		var reverse = true;
-
 		// Automatic weapons fire whenever the cooldown reaches zero while held. One-shot weapons
 		// also need CanFire, which Fire clears and only a new click sets.
 		if(firing && fire == 0)
@@ -46,7 +44,7 @@ public class WeaponSystem : MonoBehaviour
 			if(Weapons[Weapon-1].OneShot == false)
 				Fire();
 
-			if(Weapons[Weapon-1].OneShot == reverse)
+			if(Weapons[Weapon-1].OneShot == true)
 				if(CanFire == true)
 					Fire();
 		}
@@ -56,7 +54,7 @@ public class WeaponSystem : MonoBehaviour
 			firing = true;
 		}
 
-		if(Input.GetMouseButtonDown(0) && Weapons[Weapon-1].OneShot == reverse && GameObject.Find("Player").GetComponent<PlayerController>().inv == false && GameObject.Find("Player").GetComponent<PlayerController>().pause == false)
+		if(Input.GetMouseButtonDown(0) && Weapons[Weapon-1].OneShot == true && GameObject.Find("Player").GetComponent<PlayerController>().inv == false && GameObject.Find("Player").GetComponent<PlayerController>().pause == false)
 		{
 			CanFire = true;
 			firing = true;
@@ -82,7 +80,7 @@ public class WeaponSystem : MonoBehaviour
 			if(Input.GetKeyDown("9") && down == false) { if(Weapons[8].WeaponModel != null) { if(reloading == false) { ChangeWeapon(9); down = true; } } }
 
 			if(Input.GetKeyUp("1") || Input.GetKeyUp("2") || Input.GetKeyUp("3") || Input.GetKeyUp("4") || Input.GetKeyUp("5") || Input.GetKeyUp("6") || Input.GetKeyUp("7") || Input.GetKeyUp("8") || Input.GetKeyUp("9"))
-				if(down == reverse) down = false;
+				if(down == true) down = false;
 		}
 
 		if(Input.GetKeyDown("r") && Weapons[Weapon-1].Clips > 0 && Weapons[Weapon-1].ClipSize != Weapons[Weapon-1].MaxClipSize && reloading == false && GameObject.Find("Player").GetComponent<PlayerController>().inv == false && GameObject.Find("Player").GetComponent<PlayerController>().pause == false)
@@ -115,8 +113,6 @@ public class WeaponSystem : MonoBehaviour
 
 	public void Fire()
 	{
-		var reverse = true;
-
 		if(Weapons[Weapon-1].ClipSize > 0 && reloading == false)
 		{
 			if(Weapons[Weapon-1].Animations.Fire != null)
@@ -188,7 +184,7 @@ public class WeaponSystem : MonoBehaviour
 			SpawnPoint.audio.Play();
 
 			if(Weapons[Weapon-1].OneShot == false) fire = (int)Weapons[Weapon-1].FireInterval;
-			if(Weapons[Weapon-1].OneShot == reverse) {CanFire = false; fire = (int)Weapons[Weapon-1].FireInterval;}
+			if(Weapons[Weapon-1].OneShot == true) {CanFire = false; fire = (int)Weapons[Weapon-1].FireInterval;}
 
 
 			Weapons[Weapon-1].ClipSize--;
@@ -205,10 +201,8 @@ public class WeaponSystem : MonoBehaviour
 
 	public void ChangeWeapon(int ID)
 	{
-		var reverse = true;
-
-		if(ID != Weapon || start == reverse)
-		if(Weapons[ID-1].Enabled == reverse)
+		if(ID != Weapon || start == true)
+		if(Weapons[ID-1].Enabled == true)
 		{
 			Weapon = ID;
 

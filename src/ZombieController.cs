@@ -78,9 +78,8 @@ public class ZombieController : MonoBehaviour {
     }
 
     public virtual void Update() {
-        bool a = true;
         // Alive turns false inside this block, so the reward and the corpse happen only once.
-        if (!(this.Health > 0) && this.Alive == a) {
+        if (!(this.Health > 0) && this.Alive) {
             animation.CrossFade(this.Animations.Death.name);
             this.Alive = false;
             audio.Stop();
@@ -142,8 +141,7 @@ public class ZombieController : MonoBehaviour {
 				this.moving = false;
 				this.play = true;
 			}
-			float ds;
-			ds = new float();
+			float ds = 0;
 			if (this.Player != null) {
 				ds = Vector3.Distance(transform.position, this.Player.transform.position);
 			}

@@ -110,8 +110,7 @@ public class ZombieSpawnController : MonoBehaviour
 		if (time >= 0 && time <= 150)
 		{
 			GUI.skin = Gui;
-			int num = checked(Level + 1);
-			GUI.Label(new Rect(Screen.width / 2 - 150, 200f, 300f, 200f), "Day " + num);
+			GUI.Label(new Rect(Screen.width / 2 - 150, 200f, 300f, 200f), "Day " + (Level + 1));
 		}
 	}
 }
