@@ -26,9 +26,9 @@ public class ZombieController : MonoBehaviour {
     private float ran;
     private AnimationClip att;
     private AnimationClip wlk;
-    private int tik;
-    private float mn;
-    private AudioClip au;
+    private int attackSteps;
+    private float moanTimer;
+    private AudioClip moanClip;
 
     public virtual void Start() {
         if (this.Player == null) {
@@ -92,47 +92,47 @@ public class ZombieController : MonoBehaviour {
 	}
 
 	public virtual void FixedUpdate() {
-		// mn grows by 0.1 to 1 per fixed step, so a moan plays every 200 to 2000 steps.
-		if (this.mn >= 200) {
+		// moanTimer grows by 0.1 to 1 per fixed step, so a moan plays every 200 to 2000 steps.
+		if (this.moanTimer >= 200) {
 			float rd;
 			// Integer Range gives 0 to 5, one value per moan clip.
 			rd = UnityEngine.Random.Range(0, 6);
 
 			if (rd >= 0 && rd < 1) {
-				this.au = this.MoansClips.Moan1;
+				this.moanClip = this.MoansClips.Moan1;
 			}
 			if (rd >= 1 && rd < 2) {
-				this.au = this.MoansClips.Moan2;
+				this.moanClip = this.MoansClips.Moan2;
 			}
 			if (rd >= 2 && rd < 3) {
-				this.au = this.MoansClips.Moan3;
+				this.moanClip = this.MoansClips.Moan3;
 			}
 			if (rd >= 3 && rd < 4) {
-				this.au = this.MoansClips.Moan4;
+				this.moanClip = this.MoansClips.Moan4;
 			}
 			if (rd >= 4 && rd < 5) {
-				this.au = this.MoansClips.Moan5;
+				this.moanClip = this.MoansClips.Moan5;
 			}
 			if (rd >= 5 && rd < 6) {
-				this.au = this.MoansClips.Moan6;
+				this.moanClip = this.MoansClips.Moan6;
 			}
-			audio.clip = this.au;
+			audio.clip = this.moanClip;
 			audio.Play();
-			this.mn = 0;
+			this.moanTimer = 0;
 		} else {
-			this.mn += UnityEngine.Random.Range(0.1f, 1f);
+			this.moanTimer += UnityEngine.Random.Range(0.1f, 1f);
 		}
 
 		if (this.Alive) {
-			// tik counts attacking steps. Damage lands at 60 if the player is within 6 units,
+			// attackSteps counts attacking steps. Damage lands at 60 if the player is within 6 units,
 			// otherwise the count wraps at 65 without a hit.
-			if (this.tik >= 65) {
-				this.tik = 0;
+			if (this.attackSteps >= 65) {
+				this.attackSteps = 0;
 			}
 			// The 6 unit range is fixed and separate from MinDistance.
-			if (this.Player != null && Vector3.Distance(this.Player.transform.position, transform.position) <= 6 && this.tik >= 60) {
+			if (this.Player != null && Vector3.Distance(this.Player.transform.position, transform.position) <= 6 && this.attackSteps >= 60) {
 				this.Player.BroadcastMessage("ApplyDamage", this.Damage);
-				this.tik = 0;
+				this.attackSteps = 0;
 			}
 			if (!RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(this.GetComponent("AIFollow"), "path"), null)) {
 				this.moving = true;
@@ -168,6 +168,6 @@ public class ZombieController : MonoBehaviour {
 
     public virtual void Attack() {
         animation.CrossFade(this.att.name);
-        this.tik += 1;
+        this.attackSteps += 1;
     }
 }
