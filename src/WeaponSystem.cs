@@ -21,7 +21,7 @@ public class WeaponSystem : MonoBehaviour
 	private RaycastHit rayc;
 	private Transform Sock;
 	private bool reloading;
-	private GameObject Ob;
+	private GameObject EquippedModel;
 	private bool down;
 
 	public void Start()
@@ -97,12 +97,12 @@ public class WeaponSystem : MonoBehaviour
 		{
 			if(Weapons[Weapon-1].Animations.Run != null)
 			{
-				Ob.animation[Weapons[Weapon-1].Animations.Run.name].speed = Weapons[Weapon-1].Animations.RunSpeed;
-				Ob.animation.CrossFade(Weapons[Weapon-1].Animations.Run.name);
+				EquippedModel.animation[Weapons[Weapon-1].Animations.Run.name].speed = Weapons[Weapon-1].Animations.RunSpeed;
+				EquippedModel.animation.CrossFade(Weapons[Weapon-1].Animations.Run.name);
 			}
 		}
 
-		else {if(Weapons[Weapon-1].Animations.Run != null) Ob.animation[Weapons[Weapon-1].Animations.Run.name].speed = 0;}
+		else {if(Weapons[Weapon-1].Animations.Run != null) EquippedModel.animation[Weapons[Weapon-1].Animations.Run.name].speed = 0;}
 	}
 
 	public void FixedUpdate()
@@ -117,9 +117,9 @@ public class WeaponSystem : MonoBehaviour
 		{
 			if(Weapons[Weapon-1].Animations.Fire != null)
 			{
-				Ob.animation[Weapons[Weapon-1].Animations.Fire.name].speed = Weapons[Weapon-1].Animations.FireSpeed;
-				Ob.animation.Stop();
-				Ob.animation.Play(Weapons[Weapon-1].Animations.Fire.name);
+				EquippedModel.animation[Weapons[Weapon-1].Animations.Fire.name].speed = Weapons[Weapon-1].Animations.FireSpeed;
+				EquippedModel.animation.Stop();
+				EquippedModel.animation.Play(Weapons[Weapon-1].Animations.Fire.name);
 			}
 
 			// Each pellet gets its own flash, spread and ray, but the whole volley uses one round.
@@ -208,10 +208,10 @@ public class WeaponSystem : MonoBehaviour
 
 			// The equipped model is always named Unique so the next switch can find and remove it.
 			Destroy(GameObject.Find("Unique"));
-			Ob = (GameObject)Instantiate(Weapons[Weapon-1].WeaponModel, Weapons[Weapon-1].WeaponLocation.position, Weapons[Weapon-1].WeaponLocation.rotation);
-			Ob.transform.localScale = Weapons[Weapon-1].ModelScale;
-			Ob.transform.parent = Weapons[Weapon-1].WeaponLocation;
-			Ob.name = "Unique";
+			EquippedModel = (GameObject)Instantiate(Weapons[Weapon-1].WeaponModel, Weapons[Weapon-1].WeaponLocation.position, Weapons[Weapon-1].WeaponLocation.rotation);
+			EquippedModel.transform.localScale = Weapons[Weapon-1].ModelScale;
+			EquippedModel.transform.parent = Weapons[Weapon-1].WeaponLocation;
+			EquippedModel.name = "Unique";
 		}
 	}
 
@@ -269,9 +269,9 @@ public class WeaponSystem : MonoBehaviour
 	{
 		if(Weapons[Weapon-1].Animations.Reload != null)
 		{
-			Ob.animation[Weapons[Weapon-1].Animations.Reload.name].speed = Weapons[Weapon-1].Animations.ReloadSpeed;
-			Ob.animation.Stop();
-			Ob.animation.Play(Weapons[Weapon-1].Animations.Reload.name);
+			EquippedModel.animation[Weapons[Weapon-1].Animations.Reload.name].speed = Weapons[Weapon-1].Animations.ReloadSpeed;
+			EquippedModel.animation.Stop();
+			EquippedModel.animation.Play(Weapons[Weapon-1].Animations.Reload.name);
 		}
 
 		SpawnPoint.audio.clip = Weapons[Weapon-1].ReloadSound;
