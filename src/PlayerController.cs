@@ -72,9 +72,9 @@ public class PlayerController : MonoBehaviour
 
 	private bool console;
 
-	private string cons = string.Empty;
+	private string consoleInput = string.Empty;
 
-	private string cons2 = "Console\n";
+	private string consoleText = "Console\n";
 
 	public virtual void Start()
 	{
@@ -236,53 +236,53 @@ public class PlayerController : MonoBehaviour
 		}
 		if (console)
 		{
-			GUI.TextArea(new Rect(0, Screen.height - 140, Screen.width, 120), cons2);
-			cons = GUI.TextField(new Rect(0, Screen.height - 20, Screen.width - 70, 20), cons);
+			GUI.TextArea(new Rect(0, Screen.height - 140, Screen.width, 120), consoleText);
+			consoleInput = GUI.TextField(new Rect(0, Screen.height - 20, Screen.width - 70, 20), consoleInput);
 			if (GUI.Button(new Rect(Screen.width - 65, Screen.height - 20, 65, 20), "Enter"))
 			{
 				// Commands must match exactly, including case. Enter always clears the input.
-				if (cons == "god")
+				if (consoleInput == "god")
 				{
 					GodMode = !GodMode;
 					if (GodMode)
 					{
-						cons2 = RuntimeServices.op_Addition(cons2, "\nGod mode enabled");
+						consoleText = RuntimeServices.op_Addition(consoleText, "\nGod mode enabled");
 					}
 					if (!GodMode)
 					{
-						cons2 = RuntimeServices.op_Addition(cons2, "\nGod mode disabled");
+						consoleText = RuntimeServices.op_Addition(consoleText, "\nGod mode disabled");
 					}
 				}
-				if (cons == "give ump-45")
+				if (consoleInput == "give ump-45")
 				{
 					AddInventory("UMP-45");
 					// Weapon numbers as used throughout: 1 UMP-45, 2 Pistol, 3 Shotgun, 4 Type-95.
 					BroadcastMessage("ActivateWeapon", 1);
-					cons2 = RuntimeServices.op_Addition(cons2, "\nUMP-45 Added in inventory");
+					consoleText = RuntimeServices.op_Addition(consoleText, "\nUMP-45 Added in inventory");
 				}
-				if (cons == "give shotgun")
+				if (consoleInput == "give shotgun")
 				{
 					AddInventory("Shotgun");
 					BroadcastMessage("ActivateWeapon", 3);
-					cons2 = RuntimeServices.op_Addition(cons2, "\nShotgun Added in inventory");
+					consoleText = RuntimeServices.op_Addition(consoleText, "\nShotgun Added in inventory");
 				}
-				if (cons == "give type-95")
+				if (consoleInput == "give type-95")
 				{
 					AddInventory("Type-95");
 					BroadcastMessage("ActivateWeapon", 4);
-					cons2 = RuntimeServices.op_Addition(cons2, "\nType-95 Added in inventory");
+					consoleText = RuntimeServices.op_Addition(consoleText, "\nType-95 Added in inventory");
 				}
-				if (cons == "give medic")
+				if (consoleInput == "give medic")
 				{
 					AddInventory("Large medic");
-					cons2 = RuntimeServices.op_Addition(cons2, "\nLarge medic Added in inventory");
+					consoleText = RuntimeServices.op_Addition(consoleText, "\nLarge medic Added in inventory");
 				}
-				if (cons == "give money")
+				if (consoleInput == "give money")
 				{
 					Money += 1000;
-					cons2 = RuntimeServices.op_Addition(cons2, "\n1000$ Added");
+					consoleText = RuntimeServices.op_Addition(consoleText, "\n1000$ Added");
 				}
-				if (cons == "give all")
+				if (consoleInput == "give all")
 				{
 					Money += 1000;
 					AddInventory("UMP-45");
@@ -292,9 +292,9 @@ public class PlayerController : MonoBehaviour
 					AddInventory("Type-95");
 					BroadcastMessage("ActivateWeapon", 4);
 					AddInventory("Large medic");
-					cons2 = RuntimeServices.op_Addition(cons2, "\nAll Added");
+					consoleText = RuntimeServices.op_Addition(consoleText, "\nAll Added");
 				}
-				cons = string.Empty;
+				consoleInput = string.Empty;
 			}
 		}
 	}
