@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>The rules and branches that the jobs rest on.</summary>
+/// <summary>The rules and branches that those features rest on.</summary>
 public class RuleTests
 {
 	const string Console = "key `";

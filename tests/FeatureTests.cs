@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>One test for each job of ../shared/JOBS.md, played from the console.</summary>
-public class JobTests
+/// <summary>One test for each thing the game does, played from the console.</summary>
+public class FeatureTests
 {
 	const string Console = "key `";
 
